@@ -11,7 +11,8 @@ namespace csvtovcard
         #region CSV读取
         
         /// <summary>
-        /// Holds only the header after a file is opened and the full file after a conversion.
+        /// Holds the header and the first record after a file is opened and the full file after a
+        /// conversion.
         /// </summary>
         private DataTable dataTable;
         
@@ -77,11 +78,11 @@ namespace csvtovcard
                     dt.Columns.Add(strs[j].Replace("\"", " ").Trim());
                 }
                 int count = lines.Length;
-                // With columne set only the header line is read, giving a table with the column
-                // names and a single row.
+                // With columne set only the header line and the line after it are read, giving a
+                // table with the column names, the header row and at most the first record.
                 if (columne)
                 {
-                    count = 1;
+                    count = Math.Min(2, count);
                 }
                 if (!multiline)
                 {
@@ -407,9 +408,9 @@ namespace csvtovcard
         } 
         
         /// <summary>
-        /// Only the header is loaded here; the full file is read again at conversion. The grid gets
-        /// one row per column in column order, which the lookup by index during conversion relies
-        /// on.
+        /// Only the header and the first record are loaded here; the full file is read again at
+        /// conversion. The grid gets one row per column in column order, which the lookup by index
+        /// during conversion relies on.
         /// </summary>
         private void OpenCSV(string filepath)
         { 
@@ -446,14 +447,14 @@ namespace csvtovcard
                 
                 // For columns the header alone doesn't map, paired "Phone c - Type"/"Phone c -
                 // Value" and "Website c - Type"/"Website c - Value" columns (c from 1 to 9) pick a
-                // property from a value read from the type column. Any exception leaves the column
-                // unmapped.
+                // property from the first record's value in the type column. Any exception, such as
+                // a file with no record, leaves the column unmapped.
                 if (property == "" && this.dataTable.Rows.Count > 0 && i > 1)
                 {
                     try
                     {
                         //利用类型来匹配字段
-                        System.Data.DataRow drow = this.dataTable.Rows[i-1];
+                        System.Data.DataRow drow = this.dataTable.Rows[1];
                         string drowvalue = drow[i-1].ToString(); 
                         for (int c = 1; c < 10; c++)
                         {
@@ -743,8 +744,9 @@ namespace csvtovcard
 	                this.dataTable = null;
 	            }
 	            
-	            // The table is read again in full, since OpenCSV loaded only the header. The grid
-	            // mapping from that load is reused, so its columns must line up with this read.
+	            // The table is read again in full, since OpenCSV loaded only the header and the
+	            // first record. The grid mapping from that load is reused, so its columns must line
+	            // up with this read.
 	            this.dataTable = ReadCsv(this.csvTextBox.Text, this.multiLineCheckBox.Checked, false);
 	            //没有读取到CSV数据
                 if (this.dataTable == null)

@@ -138,6 +138,19 @@ namespace csvtovcard.Tests
 		}
 
 		[Fact]
+		public void PhoneAndWebsiteValuesAreMappedByTheFirstRecordsType()
+		{
+			Open(Csv("Name,Given Name,Family Name,Phone 1 - Type,Phone 1 - Value,Phone 2 - Type,Phone 2 - Value,Website 1 - Type,Website 1 - Value\n" +
+				"John Smith,John,Smith,Mobile,+1 555 0100,Work,+1 555 0199,Blog,http://blog.example.org\n"));
+			Assert.Equal(new[] { "Full Name", "First Name", "Last Name", "", "Mobile Phone", "", "Business Phone", "", "Personal Website" }, Mapping());
+
+			// A header line alone still opens, with the value columns unmapped.
+			Open(Csv("Website 1 - Type,Website 1 - Value,Phone 1 - Type,Phone 1 - Value\n"));
+			Assert.Equal(new[] { "", "", "", "" }, Mapping());
+			Assert.Empty(messages);
+		}
+
+		[Fact]
 		public void TheSelectMenuMapsAColumnAndEmptyClearsIt()
 		{
 			Open(Csv("Shoe Size,Given Name\n42,John\n"));
