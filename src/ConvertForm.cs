@@ -771,8 +771,8 @@ namespace csvtovcard
 		            for (int i = 0; i < this.arrayProperty.GetLength(0); i++)
 		            {
 		            	// A pending structured property is written once a row that is not one of
-		            	// its components is reached.
-		            	if (this.arrayProperty[i,0] != "2" && name != "" && name2.Replace("\"", "").Trim() != "")
+		            	// its components is reached, unless all its components are blank.
+		            	if (this.arrayProperty[i,0] != "2" && name != "" && name2.Replace("\"", "").Replace(";", "").Trim() != "")
 		            	{
 		            		ls.Add(name + name2);
 		            		name = "";
@@ -837,12 +837,13 @@ namespace csvtovcard
 		            		name = this.arrayProperty[i,2];
 		            		name2 = "";
 		            	}
-		            	// Each component is appended even when empty so positions stay fixed.
-		            	// First and last name alone give N:Last;First;;;
+		            	// Each component is appended even when empty so positions stay fixed: all
+		            	// but the group's first are preceded by a semicolon. First and last name
+		            	// alone give N:Last;First;;; and first name alone N:;First;;;
 		            	if (this.arrayProperty[i,0] == "2" && name != "")
 		            	{
 		            		value = GetProperty(this.dataTable.Rows[j], this.arrayProperty[i,1]);
-			            	if (name2 != "")
+			            	if (this.arrayProperty[i-1,0] == "2")
 		            		{
 			            		name2 += ";";
 		            		}
@@ -851,7 +852,7 @@ namespace csvtovcard
 		            	}
 		            }
 		            //列
-		            if (name != "" && name2.Replace("\"", "").Trim() != "")
+		            if (name != "" && name2.Replace("\"", "").Replace(";", "").Trim() != "")
 		            {
 		            	ls.Add(name + name2);
 		            	name = "";

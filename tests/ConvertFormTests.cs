@@ -183,6 +183,19 @@ namespace csvtovcard.Tests
 		}
 
 		[Fact]
+		public void StructuredPropertiesKeepTheirComponentsInPlace()
+		{
+			Open(Csv("First Name,Last Name,Company,Department,Business City\nJohn,Smith,Acme,Sales,Berlin\nAnna,,,Dev,\n"));
+
+			Assert.Equal(Done, Convert());
+			Assert.Equal(new[]
+			{
+				"BEGIN:VCARD", "VERSION:3.0", "N:Smith;John;;;", "FN:John Smith", "ORG:Acme;Sales", "ADR;TYPE=WORK:;;;Berlin;;;", "END:VCARD",
+				"BEGIN:VCARD", "VERSION:3.0", "N:;Anna;;;", "FN:Anna", "ORG:;Dev", "END:VCARD"
+			}, File.ReadAllLines(VcfPath));
+		}
+
+		[Fact]
 		public void ConvertIntoAFolderWritesOneFileAContact()
 		{
 			Open(Csv(Contacts));
