@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
-using csvtovcard;
 using Xunit;
 
 // Two forms at once crashed Mono, so the tests run one at a time.
