@@ -38,11 +38,19 @@ namespace csvtovcard
                 }
                 else if (buffer[0] == 0xfe && buffer[1] == 0xff)
                 {
+                    r = System.Text.Encoding.BigEndianUnicode;
+                }
+                else if (buffer[0] == 0xff && buffer[1] == 0xfe && buffer[2] == 0 && buffer[3] == 0)
+                {
+                    r = System.Text.Encoding.UTF32;
+                }
+                else if (buffer[0] == 0xff && buffer[1] == 0xfe)
+                {
                     r = System.Text.Encoding.Unicode;
                 }
                 else if (buffer[0] == 0 && buffer[1] == 0 && buffer[2] == 0xfe && buffer[3] == 0xff)
                 {
-                    r = System.Text.Encoding.UTF32;
+                    r = new System.Text.UTF32Encoding(true, true);
                 }
                 else if (buffer[0] == 0x2b && buffer[1] == 0x2f && buffer[2] == 0x76)
                 {
@@ -222,7 +230,7 @@ namespace csvtovcard
                     // Closes only when the piece ends in a quote and the quotes counted since the
                     // opening piece are even. If no later piece qualifies, the opening piece and
                     // everything after it are left out of the result.
-                    if ((template[i][template[i].Length - 1] == '"') && ((num2 % 2) == 0))
+                    if (template[i].EndsWith("\"") && ((num2 % 2) == 0))
                     {
                         System.Text.StringBuilder builder = new System.Text.StringBuilder();
                         while (startIndex <= i)
@@ -696,7 +704,14 @@ namespace csvtovcard
                 }
                 else
                 {
-                    System.IO.Directory.CreateDirectory(this.folderTextBox.Text);
+                    // A folder that can't be made is refused by the check below.
+                    try
+                    {
+                        System.IO.Directory.CreateDirectory(this.folderTextBox.Text);
+                    }
+                    catch
+                    {
+                    }
                 }
                 
  			    if (!System.IO.Directory.Exists(this.folderTextBox.Text))

@@ -127,7 +127,7 @@ namespace csvtovcard.Tests
 		[Fact]
 		public void OpeningACsvMapsItsHeadersAndProposesTheOutputs()
 		{
-			Open(Csv("E-mail Address,Given Name,Shoe Size\nj@example.org,John,42\n", new UnicodeEncoding(true, true)));
+			Open(Csv("E-mail Address,Given Name,Shoe Size\nj@example.org,John,42\n", new UnicodeEncoding(false, true)));
 
 			Assert.Equal(new[] { "E-mail Address", "Given Name", "Shoe Size" }, Field<DataGridView>("dataGridView").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
 			Assert.Equal(new[] { "Email", "First Name", "" }, Mapping());
@@ -207,13 +207,17 @@ namespace csvtovcard.Tests
 			Assert.Equal(new[] { "1 - John Smith.vcf", "2 - Anna Lee.vcf" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n));
 			Assert.Contains("FN:Anna Lee", File.ReadAllLines(Path.Combine(folder, "2 - Anna Lee.vcf")));
 			Assert.False(File.Exists(VcfPath));
+
+			// A folder that can't be made, here one under a file, is refused.
+			Field<TextBox>("folderTextBox").Text = Path.Combine(dir, "contacts.csv") + "\\sub\\";
+			Assert.Equal("Please input a valid folder.", Convert());
 		}
 
 		[Fact]
 		public void QuotedFieldsKeepCommasQuotesAndLineBreaks()
 		{
 			Field<CheckBox>("multiLineCheckBox").Checked = true;
-			Open(Csv("Full Name,Nickname,Company\n\"Smith, John\",\"say \"\"hi\"\"\",Acme\n\"Lee Anna\",\"two\nlines\",Beta\n"));
+			Open(Csv("Full Name,Nickname,Company\n\"Smith, John\",\"say \"\"hi\"\"\",Acme\n\"Lee Anna\",\"two\nlines\",Beta\n\"Doe,,Jane\",,Gamma\n"));
 
 			Assert.Equal(Done, Convert());
 			string[] lines = File.ReadAllLines(VcfPath);
@@ -222,6 +226,7 @@ namespace csvtovcard.Tests
 			Assert.Contains("FN:Lee Anna", lines);
 			Assert.Contains("NICKNAME:twolines", lines);
 			Assert.Contains("ORG:Beta;", lines);
+			Assert.Contains("FN:Doe\\,\\,Jane", lines);
 		}
 
 		[Fact]
