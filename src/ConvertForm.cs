@@ -455,9 +455,9 @@ namespace csvtovcard
                 
                 // For columns the header alone doesn't map, paired "Phone c - Type"/"Phone c -
                 // Value" and "Website c - Type"/"Website c - Value" columns (c from 1 to 9) pick a
-                // property from the first record's value in the type column. Any exception, such as
-                // a file with no record, leaves the column unmapped.
-                if (property == "" && this.dataTable.Rows.Count > 0 && i > 1)
+                // property from the first record's value in the type column. A file with no record,
+                // or any exception, leaves the column unmapped.
+                if (property == "" && this.dataTable.Rows.Count > 1 && i > 1)
                 {
                     try
                     {
