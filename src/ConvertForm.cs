@@ -184,58 +184,57 @@ namespace csvtovcard
         /// </summary>
         private static string[] GetRow(string line, int cnt)
         {
-            string[] template = line.Split(',');
-            if (template.Length == cnt)
+            string[] pieces = line.Split(',');
+            if (pieces.Length == cnt)
             {
-                return RemoveQuotes(template);
+                return RemoveQuotes(pieces);
             }
-            System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
-            int num2 = 0;
+            List<string> list = new List<string>();
+            int quoteCount = 0;
             int startIndex = 0;
-            bool flag = false;
-            for (int i = 0; i < template.Length; i++)
+            bool quoteOpened = false;
+            for (int i = 0; i < pieces.Length; i++)
             {
-                if ((template[i].IndexOf("\"") == -1) || (!flag && (template[i][0] != '"')))
+                if ((pieces[i].IndexOf("\"") == -1) || (!quoteOpened && (pieces[i][0] != '"')))
                 {
-                    list.Add(template[i]);
+                    list.Add(pieces[i]);
                     continue;
                 }
-                num2 = 0;
-                foreach (char ch in template[i])
+                quoteCount = 0;
+                foreach (char ch in pieces[i])
                 {
                     if (ch == '"')
                     {
-                        num2++;
+                        quoteCount++;
                     }
                 }
                 // An even count means the quoted field closed within this piece, as with "x" or
                 // "say ""hi""".
-                if ((num2 % 2) == 0)
+                if ((quoteCount % 2) == 0)
                 {
-                    list.Add(template[i]);
+                    list.Add(pieces[i]);
                     continue;
                 }
-                flag = true;
+                quoteOpened = true;
                 startIndex = i;
-                i++;
-                for (i = startIndex + 1; i < template.Length; i++)
+                for (i = startIndex + 1; i < pieces.Length; i++)
                 {
-                    foreach (char ch2 in template[i])
+                    foreach (char ch in pieces[i])
                     {
-                        if (ch2 == '"')
+                        if (ch == '"')
                         {
-                            num2++;
+                            quoteCount++;
                         }
                     }
                     // Closes only when the piece ends in a quote and the quotes counted since the
                     // opening piece are even. If no later piece qualifies, the opening piece and
                     // everything after it are left out of the result.
-                    if (template[i].EndsWith("\"") && ((num2 % 2) == 0))
+                    if (pieces[i].EndsWith("\"") && ((quoteCount % 2) == 0))
                     {
                         System.Text.StringBuilder builder = new System.Text.StringBuilder();
                         while (startIndex <= i)
                         {
-                            builder.Append(template[startIndex]);
+                            builder.Append(pieces[startIndex]);
                             if (startIndex != i)
                             {
                                 builder.Append(",");
