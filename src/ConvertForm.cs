@@ -65,30 +65,30 @@ namespace csvtovcard
             return r;
         }
         
-        private static DataTable ReadCsv(string filepath, bool multiline = false, bool columne = false)
+        private static DataTable ReadCsv(string filepath, bool multiline = false, bool columnsOnly = false)
         {
             DataTable dt = new DataTable("NewTable");
             try
             {
                 DataRow dr;
                 string[] lines = System.IO.File.ReadAllLines(filepath, System.Text.Encoding.Default);
-                string[] strs;
-                string[] strs2;
-                string[] strs3;
+                string[] headers;
+                string[] record;
+                string[] pieces;
                 int cnt;
                 // The first line supplies the column names, with quotes turned into spaces and
                 // trimmed off. The loops below also start at index 0, so the header line becomes
                 // the table's first row, which is why conversion starts at row 1.
-                strs = lines[0].Split(',');
-                cnt = strs.Length;
+                headers = lines[0].Split(',');
+                cnt = headers.Length;
                 for (int j = 0; j < cnt; j++)
                 {
-                    dt.Columns.Add(strs[j].Replace("\"", " ").Trim());
+                    dt.Columns.Add(headers[j].Replace("\"", " ").Trim());
                 }
                 int count = lines.Length;
-                // With columne set only the header line and the line after it are read, giving a
+                // With columnsOnly set only the header line and the line after it are read, giving a
                 // table with the column names, the header row and at most the first record.
-                if (columne)
+                if (columnsOnly)
                 {
                     count = Math.Min(2, count);
                 }
@@ -120,49 +120,49 @@ namespace csvtovcard
                     // piece of each new line is glued onto the last field collected so far,
                     // without the line break. Example with cnt 3: a,"x followed by y",b gives a |
                     // "xy" | b, and after RemoveQuotes a | xy | b.
-                    strs2 = new string[0];
+                    record = new string[0];
                     for (int i = 0; i < count; i++)
                     {
                         try
                         {
-                            strs3 = lines[i].Split(',');
+                            pieces = lines[i].Split(',');
                             // Quote rejoining runs only on lines with at least cnt pieces; shorter
                             // fragments are merged raw and unquoted once the record is complete.
-                            if (strs3.Length >= cnt)
+                            if (pieces.Length >= cnt)
                             {
-                                strs3 = GetRow(lines[i], cnt);
+                                pieces = GetRow(lines[i], cnt);
                             }
-                            if (strs2.Length == 0)
+                            if (record.Length == 0)
                             {
-                                strs2 = strs3;
+                                record = pieces;
                             }
                             else
                             {
-                                for (int j = 0; j < strs3.Length; j++)
+                                for (int j = 0; j < pieces.Length; j++)
                                 {
                                     if (j == 0)
                                     {
-                                        strs2[strs2.Length - 1] = strs2[strs2.Length - 1] + strs3[0];
+                                        record[record.Length - 1] = record[record.Length - 1] + pieces[0];
                                         continue;
                                     }
-                                    Array.Resize(ref strs2, strs2.Length + 1);
-                                    strs2[strs2.Length - 1] = strs3[j];
+                                    Array.Resize(ref record, record.Length + 1);
+                                    record[record.Length - 1] = pieces[j];
                                 }
                             }
-                            if (strs2.Length >= cnt)
+                            if (record.Length >= cnt)
                             {
-                                strs2 = RemoveQuotes(strs2);
+                                record = RemoveQuotes(record);
                                 dr = dt.NewRow();
-                                dr.ItemArray = strs2;
+                                dr.ItemArray = record;
                                 dt.Rows.Add(dr);
-                                strs2 = new string[0];
+                                record = new string[0];
                             }
                         }
                         catch
                         {
                             // A failure discards the partly built record and starts fresh on the
                             // next line.
-                            strs2 = new string[0];
+                            record = new string[0];
                         }
                     }
                 }
