@@ -778,19 +778,19 @@ namespace csvtovcard
 		            ls.Add("BEGIN:VCARD");
 		            ls.Add("VERSION:3.0");
 		           
-		            string name = "";
-		            string name2 = "";
+		            string structuredPrefix = "";
+		            string structuredValue = "";
 		            string fullname = "";
 		            //vCard属性
 		            for (int i = 0; i < this.arrayProperty.GetLength(0); i++)
 		            {
 		            	// A pending structured property is written once a row that is not one of
 		            	// its components is reached, unless all its components are blank.
-		            	if (this.arrayProperty[i,0] != "2" && name != "" && name2.Replace("\"", "").Replace(";", "").Trim() != "")
+		            	if (this.arrayProperty[i,0] != "2" && structuredPrefix != "" && structuredValue.Replace("\"", "").Replace(";", "").Trim() != "")
 		            	{
-		            		ls.Add(name + name2);
-		            		name = "";
-		            		name2 = "";
+		            		ls.Add(structuredPrefix + structuredValue);
+		            		structuredPrefix = "";
+		            		structuredValue = "";
 		            	}
 		            	if (this.arrayProperty[i,0] == "0") 
 		            	{
@@ -848,29 +848,29 @@ namespace csvtovcard
 		            	}
 		            	if (this.arrayProperty[i,0] == "1" && this.arrayProperty[i,2] != "")
 		            	{
-		            		name = this.arrayProperty[i,2];
-		            		name2 = "";
+		            		structuredPrefix = this.arrayProperty[i,2];
+		            		structuredValue = "";
 		            	}
 		            	// Each component is appended even when empty so positions stay fixed: all
 		            	// but the group's first are preceded by a semicolon. First and last name
 		            	// alone give N:Last;First;;; and first name alone N:;First;;;
-		            	if (this.arrayProperty[i,0] == "2" && name != "")
+		            	if (this.arrayProperty[i,0] == "2" && structuredPrefix != "")
 		            	{
 		            		value = GetProperty(this.dataTable.Rows[j], this.arrayProperty[i,1]);
 			            	if (this.arrayProperty[i-1,0] == "2")
 		            		{
-			            		name2 += ";";
+			            		structuredValue += ";";
 		            		}
-		            		name2 += value;
+		            		structuredValue += value;
 		            		continue;
 		            	}
 		            }
 		            //列
-		            if (name != "" && name2.Replace("\"", "").Replace(";", "").Trim() != "")
+		            if (structuredPrefix != "" && structuredValue.Replace("\"", "").Replace(";", "").Trim() != "")
 		            {
-		            	ls.Add(name + name2);
-		            	name = "";
-		            	name2 = "";
+		            	ls.Add(structuredPrefix + structuredValue);
+		            	structuredPrefix = "";
+		            	structuredValue = "";
 		            }
 		            //没有匹配属性
 		            if (j == 1 && ls.Count == 2)
@@ -885,20 +885,20 @@ namespace csvtovcard
 		            if (this.folderRadioButton.Checked)
 		            {
 			            //以每个联系人命名
-			            bool sucess = false;
+			            bool success = false;
 			            try
 			            {
 			                // Characters invalid in file names are removed. The leading contact
 			                // number keeps names distinct when full names repeat, and an existing
 			                // file of the same name is overwritten.
 			                fullname = fullname.Replace("\\", "").Replace("/", "").Replace(":", "").Replace("?", "").Replace("*", "").Replace("<", "").Replace(">", "").Replace("|", "");
-				            System.IO.StreamWriter writer2 = new System.IO.StreamWriter(this.folderTextBox.Text + j.ToString() + " - " + fullname + ".vcf", false, vcardEncoding);
+				            System.IO.StreamWriter writer = new System.IO.StreamWriter(this.folderTextBox.Text + j.ToString() + " - " + fullname + ".vcf", false, vcardEncoding);
 			                foreach (string s in ls)
 				            {
-				                writer2.WriteLine(s);
+				                writer.WriteLine(s);
 				            }
-				            writer2.Close();
-			                sucess = true;
+				            writer.Close();
+			                success = true;
 			            }
 			            catch
 			            {
@@ -907,17 +907,17 @@ namespace csvtovcard
 			            // When the name-based file can't be written, the contact is saved under
 			            // its number alone. If that also fails, the remaining contacts are not
 			            // written.
-			            if (!sucess)
+			            if (!success)
 			            {
 				            //以编号+.vcf
 				            try
 				            {
-					            System.IO.StreamWriter writer4 = new System.IO.StreamWriter(this.folderTextBox.Text + j.ToString() + ".vcf", false, vcardEncoding);
+					            System.IO.StreamWriter writer = new System.IO.StreamWriter(this.folderTextBox.Text + j.ToString() + ".vcf", false, vcardEncoding);
 					            foreach (string s in ls)
 					            {
-					                writer4.WriteLine(s);
+					                writer.WriteLine(s);
 					            }
-					            writer4.Close();
+					            writer.Close();
 				            }
 				            catch (Exception ex)
                             {
