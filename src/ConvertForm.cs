@@ -29,7 +29,7 @@ namespace csvtovcard
             {
                 byte[] buffer = new byte[5];
                 System.IO.FileStream fs = new System.IO.FileStream(srcFile, System.IO.FileMode.Open);
-                fs.Read(buffer, 0, 5);
+                fs.Read(buffer, 0, buffer.Length);
                 fs.Close();
 
                 if (buffer[0] == 0xef && buffer[1] == 0xbb && buffer[2] == 0xbf)
@@ -387,8 +387,6 @@ namespace csvtovcard
             {
                 fileEncoding = ConvertForm.GetFileEncoding(this.csvTextBox.Text);
                 
-                string fileEncodingStr = fileEncoding.WebName.ToUpper();
-                
                 // The text currently shown is kept as an item before being replaced, so a typed
                 // encoding stays selectable.
                 if (!this.encodingComboBox.Items.Contains(this.encodingComboBox.Text))
@@ -405,7 +403,7 @@ namespace csvtovcard
                 }
                 else
                 {
-                    this.encodingComboBox.Text = fileEncodingStr;
+                    this.encodingComboBox.Text = fileEncoding.WebName.ToUpper();
                 }
             }
             catch
@@ -461,30 +459,29 @@ namespace csvtovcard
                     try
                     {
                         //利用类型来匹配字段
-                        System.Data.DataRow drow = this.dataTable.Rows[1];
-                        string drowvalue = drow[i-1].ToString(); 
+                        string typeValue = this.dataTable.Rows[1][i-1].ToString(); 
                         for (int c = 1; c < 10; c++)
                         {
                             if (this.dataTable.Columns[i].ColumnName == "Phone " + c.ToString() + " - Value"
                                 && this.dataTable.Columns[i-1].ColumnName == "Phone " + c.ToString() + " - Type")
                             {
-                                if (string.Equals(drowvalue, "Mobile", StringComparison.CurrentCultureIgnoreCase))
+                                if (string.Equals(typeValue, "Mobile", StringComparison.CurrentCultureIgnoreCase))
                                 {
                                     this.dataGridView.Rows[i].Cells[1].Value = "Mobile Phone";
                                 }
-                                if (string.Equals(drowvalue, "Home", StringComparison.CurrentCultureIgnoreCase))
+                                if (string.Equals(typeValue, "Home", StringComparison.CurrentCultureIgnoreCase))
                                 {
                                     this.dataGridView.Rows[i].Cells[1].Value = "Home Phone";
                                 }
-                                if (string.Equals(drowvalue, "Work", StringComparison.CurrentCultureIgnoreCase))
+                                if (string.Equals(typeValue, "Work", StringComparison.CurrentCultureIgnoreCase))
                                 {
                                     this.dataGridView.Rows[i].Cells[1].Value = "Business Phone";
                                 }
-                                if (string.Equals(drowvalue, "Home Fax", StringComparison.CurrentCultureIgnoreCase))
+                                if (string.Equals(typeValue, "Home Fax", StringComparison.CurrentCultureIgnoreCase))
                                 {
                                     this.dataGridView.Rows[i].Cells[1].Value = "Home Fax";
                                 }
-                                if (string.Equals(drowvalue, "Work Fax", StringComparison.CurrentCultureIgnoreCase))
+                                if (string.Equals(typeValue, "Work Fax", StringComparison.CurrentCultureIgnoreCase))
                                 {
                                     this.dataGridView.Rows[i].Cells[1].Value = "Business Fax";
                                 }
@@ -495,7 +492,7 @@ namespace csvtovcard
                             if (this.dataTable.Columns[i].ColumnName == "Website " + c.ToString() + " - Value" 
                                 && this.dataTable.Columns[i-1].ColumnName == "Website " + c.ToString() + " - Type")
                             {
-                                if (string.Equals(drowvalue, "Blog", StringComparison.CurrentCultureIgnoreCase))
+                                if (string.Equals(typeValue, "Blog", StringComparison.CurrentCultureIgnoreCase))
                                 {
                                     this.dataGridView.Rows[i].Cells[1].Value = "Personal Website";
                                 }
@@ -521,10 +518,10 @@ namespace csvtovcard
         /// </summary>
         private string GetProperty(string name)
         {
-            string name2 = name.ToLower();
-            if (name2.StartsWith("general "))
+            string shortName = name.ToLower();
+            if (shortName.StartsWith("general "))
             {
-                name2 = name2.Substring("general ".Length).Trim();
+                shortName = shortName.Substring("general ".Length).Trim();
             }
             for (int i = 0; i < this.arrayProperty.GetLength(0); i++)
 			{
@@ -545,15 +542,15 @@ namespace csvtovcard
 				{
 					return this.arrayProperty[i,1];
 				}
-                if (string.Equals(this.arrayProperty[i,1], name2, StringComparison.CurrentCultureIgnoreCase))
+                if (string.Equals(this.arrayProperty[i,1], shortName, StringComparison.CurrentCultureIgnoreCase))
 				{
 					return this.arrayProperty[i,1];
 				}
-                if (string.Equals(this.arrayProperty[i,3], name2, StringComparison.CurrentCultureIgnoreCase))
+                if (string.Equals(this.arrayProperty[i,3], shortName, StringComparison.CurrentCultureIgnoreCase))
 				{
 					return this.arrayProperty[i,1];
 				}
-                if (this.arrayProperty[i,3].IndexOf(name2 + ",", StringComparison.CurrentCultureIgnoreCase) >= 0)
+                if (this.arrayProperty[i,3].IndexOf(shortName + ",", StringComparison.CurrentCultureIgnoreCase) >= 0)
 				{
 					return this.arrayProperty[i,1];
 				}
