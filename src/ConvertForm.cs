@@ -86,8 +86,8 @@ namespace csvtovcard
                     dt.Columns.Add(headers[j].Replace("\"", " ").Trim());
                 }
                 int count = lines.Length;
-                // With columnsOnly set only the header line and the line after it are read, giving a
-                // table with the column names, the header row and at most the first record.
+                // With columnsOnly set only the header line and the line after it are read, giving
+                // a table with the column names, the header row and at most the first record.
                 if (columnsOnly)
                 {
                     count = Math.Min(2, count);
@@ -446,9 +446,9 @@ namespace csvtovcard
                 property = GetProperty(this.dataTable.Columns[i].ColumnName);
                 
 				this.dataGridView.Rows.Add();
-				this.dataGridView.Rows[i].Cells[0].Value = this.dataTable.Columns[i].ColumnName;
-				this.dataGridView.Rows[i].Cells[1].Value = property;
-                this.dataGridView.Rows[i].Cells[2].Value = "Select";
+				this.dataGridView.Rows[i].Cells[this.csvColumn.Index].Value = this.dataTable.Columns[i].ColumnName;
+				this.dataGridView.Rows[i].Cells[this.vcardColumn.Index].Value = property;
+                this.dataGridView.Rows[i].Cells[this.selectColumn.Index].Value = "Select";
                 
                 // For columns the header alone doesn't map, paired "Phone c - Type"/"Phone c -
                 // Value" and "Website c - Type"/"Website c - Value" columns (c from 1 to 9) pick a
@@ -467,23 +467,23 @@ namespace csvtovcard
                             {
                                 if (string.Equals(typeValue, "Mobile", StringComparison.CurrentCultureIgnoreCase))
                                 {
-                                    this.dataGridView.Rows[i].Cells[1].Value = "Mobile Phone";
+                                    this.dataGridView.Rows[i].Cells[this.vcardColumn.Index].Value = "Mobile Phone";
                                 }
                                 if (string.Equals(typeValue, "Home", StringComparison.CurrentCultureIgnoreCase))
                                 {
-                                    this.dataGridView.Rows[i].Cells[1].Value = "Home Phone";
+                                    this.dataGridView.Rows[i].Cells[this.vcardColumn.Index].Value = "Home Phone";
                                 }
                                 if (string.Equals(typeValue, "Work", StringComparison.CurrentCultureIgnoreCase))
                                 {
-                                    this.dataGridView.Rows[i].Cells[1].Value = "Business Phone";
+                                    this.dataGridView.Rows[i].Cells[this.vcardColumn.Index].Value = "Business Phone";
                                 }
                                 if (string.Equals(typeValue, "Home Fax", StringComparison.CurrentCultureIgnoreCase))
                                 {
-                                    this.dataGridView.Rows[i].Cells[1].Value = "Home Fax";
+                                    this.dataGridView.Rows[i].Cells[this.vcardColumn.Index].Value = "Home Fax";
                                 }
                                 if (string.Equals(typeValue, "Work Fax", StringComparison.CurrentCultureIgnoreCase))
                                 {
-                                    this.dataGridView.Rows[i].Cells[1].Value = "Business Fax";
+                                    this.dataGridView.Rows[i].Cells[this.vcardColumn.Index].Value = "Business Fax";
                                 }
                             }
                         }
@@ -494,11 +494,11 @@ namespace csvtovcard
                             {
                                 if (string.Equals(typeValue, "Blog", StringComparison.CurrentCultureIgnoreCase))
                                 {
-                                    this.dataGridView.Rows[i].Cells[1].Value = "Personal Website";
+                                    this.dataGridView.Rows[i].Cells[this.vcardColumn.Index].Value = "Personal Website";
                                 }
                                 else if (c == 1)
                                 {
-                                    this.dataGridView.Rows[i].Cells[1].Value = "Website";
+                                    this.dataGridView.Rows[i].Cells[this.vcardColumn.Index].Value = "Website";
                                 }
                             }
                         }
@@ -564,8 +564,8 @@ namespace csvtovcard
         #region 选择属性
         
 		/// <summary>
-		/// Column 2 is the Select button column. The row index is kept in the menu's Tag for the
-		/// click handler, and header clicks (index -1) are ignored.
+		/// Only the Select button column opens the menu. The row index is kept in the menu's Tag
+		/// for the click handler, and header clicks (index -1) are ignored.
 		/// </summary>
 		void DataGridViewCellContentClick(object sender, DataGridViewCellEventArgs e)
 		{
@@ -573,7 +573,7 @@ namespace csvtovcard
             {
                 return;
             }
-            if (e.ColumnIndex == 2)
+            if (e.ColumnIndex == this.selectColumn.Index)
             {
 				this.contextMenuStrip.Tag = e.RowIndex;
                 this.contextMenuStrip.Show(Cursor.Position);
@@ -593,10 +593,10 @@ namespace csvtovcard
             // display name used as the lookup key.
             if (si.Text == "<empty>")
             {
-                this.dataGridView.Rows[(int)this.contextMenuStrip.Tag].Cells[1].Value = "";
+                this.dataGridView.Rows[(int)this.contextMenuStrip.Tag].Cells[this.vcardColumn.Index].Value = "";
                 return;
             }
-            this.dataGridView.Rows[(int)this.contextMenuStrip.Tag].Cells[1].Value = si.Text;
+            this.dataGridView.Rows[(int)this.contextMenuStrip.Tag].Cells[this.vcardColumn.Index].Value = si.Text;
         }      
         
 		/// <summary>
@@ -607,7 +607,7 @@ namespace csvtovcard
 		{
 			for (int i = 0; i < dataGridView.Rows.Count; i++) 
 			{
-				string propertyName = dataGridView.Rows[i].Cells[1].Value.ToString();
+				string propertyName = dataGridView.Rows[i].Cells[vcardColumn.Index].Value.ToString();
 				if (string.Equals(propertyName, key))
 				{
 					return row[i].ToString().Replace(",", "\\,").Trim();
